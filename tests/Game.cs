@@ -35,8 +35,11 @@ public static class Game
         PlayerPrefs.SetInt("PlayerCount", players - 1);
         Get<PlayerCountManager>("PlayerCount").ShowCurrentLevelSelection();
         Get<PlayerCountManager>("PlayerCount").LoadCurrentSelectedLevel();
-        Engine.Step(1f / 60f);
+        Engine.Run(0.1f);
     }
+
+    /// <summary>Holds the cannons: the volley that starts after 3 s finds them already counting.</summary>
+    public static void HoldFire() => Get<ShootingManager>("ShootingManager").isCounting = true;
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static string Text(string name) => Get<TMP_Text>(name).text;
