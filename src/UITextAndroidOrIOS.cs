@@ -9,14 +9,11 @@ public class UITextAndroidOrIOS : MonoBehaviour
 
     public string iOSText;
 
-    /// <summary>
-    /// Always shows the Android text; iOSText is never used.
-    /// </summary>
     void Start()
     {
         TextMeshProUGUI myText = GetComponent<TextMeshProUGUI>();
 
-        myText.text = androidText;
+        myText.text = Application.platform == RuntimePlatform.IPhonePlayer ? iOSText : androidText;
     }
 
     void Update()
