@@ -71,6 +71,10 @@ public class EffectTests
         once.AddComponent<RandomStartRotation>();
         once.AddComponent<RandomStartTranslation>();
         once.AddComponent<WaitAndDestroy>().timeToWait = 0.5f;
+        var stays = new GameObject("Stays").AddComponent<RandomDisableOnStart>();
+        stays.chanceToStay = 100f;
+        var goes = new GameObject("Goes").AddComponent<RandomDisableOnStart>();
+        goes.chanceToStay = -1f;
 
         Engine.Step(0.5f);
         keeper.transform.Rotate(0, 0, 45);
@@ -87,6 +91,8 @@ public class EffectTests
         Assert.Equal(1.1f, pulse.transform.localScale.x, 3);
         Assert.Equal(5f, body.velocity.magnitude, 3);
         Assert.False(once);
+        Assert.True(stays.gameObject.activeSelf);
+        Assert.False(goes.gameObject.activeSelf);
     }
 
     [Fact]
