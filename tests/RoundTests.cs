@@ -22,6 +22,10 @@ public class RoundTests
         Game.Fresh();
         Game.Play(2);
         Engine.Run(0.2f);
+        var loose = Object.FindObjectsOfType<BallScript>().Where(b => b.transform.parent == null).ToArray();
+        Assert.Equal(5, loose.Length);
+        Assert.All(loose, b => Assert.InRange(b.transform.position.x, -8f, 8f));
+        Assert.All(loose, b => Assert.InRange(b.transform.position.z, -4f, 8f));
         foreach (var info in Object.FindObjectsOfType<BallInfoText>())
         {
             Assert.Equal("6", info.GetComponent<TextMeshPro>().text);
