@@ -75,6 +75,8 @@ public static class Scenes
     {
         Camera(10);
         Make("GameModeManager").AddComponent<GameModeManager>();
+        // The menu resumes time as the level does: a round's end leaves Time.timeScale at 0.
+        Make("PauseButton").AddComponent<PauseButton>();
         var ads = Make("AdmobAdManager").AddComponent<AdmobAdManager>();
         ads.bannerID = ads.bannerID_IOS = "banner-ad-unit";
         ads.interstitialID = ads.interstitialID_IOS = "interstitial-ad-unit";

@@ -21,8 +21,9 @@ public class RoundEndTests
         Game.Get<LoadLevel>("MenuButton").LoadLevelNow("MainMenu");
         Engine.Run(0.1f);
         Assert.Equal("BEST SCORE: 7", Game.Text("BestScoreText"));
-        Game.Start();
-        Assert.Equal("BEST SCORE: 7", Game.Text("BestScoreText"));
+        Game.Get<PlayerCountManager>("PlayerCount").WaitAndLoadCurrentSelectedLevel();
+        Engine.Run(3f);
+        Assert.Equal("OnePlayer", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     [Fact]
