@@ -104,6 +104,7 @@ public static class Scenes
         effects.soundOnSprite = on;
         effects.soundOffSprite = off;
         effects.myMixer = new AudioMixer { name = "MainMixer" };
+        effects.playerPrefVariable = "EffectsOn";
         var music = Make("MusicPlayer");
         music.AddComponent<AudioSource>();
         music.AddComponent<MusicPlayer>();

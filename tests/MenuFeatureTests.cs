@@ -11,25 +11,22 @@ public class MenuFeatureTests
     public void SoundSwitchesFlipTheSettingAndComeBack()
     {
         Game.Fresh();
-        var sound = Game.Get<SoundOnOff>("SoundButton");
         Assert.Equal(1, PlayerPrefs.GetInt("SoundOn"));
-        sound.SwitchSound();
+        Game.Get<SoundOnOff>("SoundButton").SwitchSound();
         Assert.Equal(0f, AudioListener.volume);
         Assert.Equal("sound_off", Game.Get<Button>("SoundButton").image.sprite.name);
-        sound.SwitchSound();
-        Assert.Equal(1f, AudioListener.volume);
-        Assert.Equal("sound_on", Game.Get<Button>("SoundButton").image.sprite.name);
-
-        var effects = Game.Get<SoundOnOffMixer>("EffectsButton");
-        effects.SwitchSound();
-        Assert.True(effects.myMixer.GetFloat("EffectsVolume", out float level));
-        Assert.Equal(-90f, level);
+        Game.Get<SoundOnOffMixer>("EffectsButton").SwitchSound();
         Assert.Contains("analytics event soundOnOff: EffectsVolume=Off", Game.Output);
 
         Game.Start();
         Assert.Equal(0f, AudioListener.volume);
-        Game.Get<SoundOnOffMixer>("EffectsButton").myMixer.GetFloat("EffectsVolume", out level);
+        Assert.Equal("sound_off", Game.Get<Button>("SoundButton").image.sprite.name);
+        Assert.Equal("sound_off", Game.Get<Button>("EffectsButton").image.sprite.name);
+        Assert.True(Game.Get<SoundOnOffMixer>("EffectsButton").myMixer.GetFloat("EffectsVolume", out float level));
         Assert.Equal(-90f, level);
+        Game.Get<SoundOnOff>("SoundButton").SwitchSound();
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal("sound_on", Game.Get<Button>("SoundButton").image.sprite.name);
         Game.Play(1);
         SceneManager.LoadScene("MainMenu");
         Engine.Run(0.1f);
