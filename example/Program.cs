@@ -92,11 +92,18 @@ public static class Program
         foreach (var g in Engine.SceneObjects())
         {
             string line = $"#{i++} {g.name} at {g.transform.position} scale {g.transform.localScale}";
+            if (g.transform.eulerAngles != Vector3.zero) line += " rotation " + g.transform.eulerAngles;
             var text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<TextMesh>()?.text;
             if (!string.IsNullOrEmpty(text)) line += $" text \"{text}\"";
             var animator = g.GetComponent<Animator>();
             if (animator && animator.parameters.Count > 0)
                 line += " animator " + string.Join(",", animator.parameters.Select(p => p.Key + "=" + p.Value));
+            var image = g.GetComponent<UnityEngine.UI.Image>();
+            if (image) line += $" sprite {image.sprite?.name ?? "none"} fill {image.fillAmount:F2}";
+            var camera = g.GetComponent<Camera>();
+            if (camera) line += $" size {camera.orthographicSize:F2} background {camera.backgroundColor}";
+            var renderer = g.GetComponent<Renderer>();
+            if (renderer && renderer.sharedMaterial != null) line += " color " + renderer.sharedMaterial.color;
             var body = g.GetComponent<Rigidbody>();
             if (body) line += " velocity " + body.velocity;
             Console.WriteLine(line);
