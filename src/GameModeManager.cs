@@ -70,11 +70,11 @@ public class GameModeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Also overwrites highscoreInCurrentMode with the requested mode's value, even when that isn't
-    /// the current mode.
+    /// Reads the requested mode's score and leaves highscoreInCurrentMode as it is.
     /// </summary>
     public int LoadHighscoreEnum(PlayerCountEnum playerNum)
     {
+        int score;
         if (File.Exists(Application.persistentDataPath + "/" + playerNum.ToString() + "Score.dat"))
         {
             BinaryFormatter formatter = new BinaryFormatter();
@@ -83,14 +83,14 @@ public class GameModeManager : MonoBehaviour
             ScoreData data = (ScoreData)formatter.Deserialize(stream);
             stream.Close();
 
-            highscoreInCurrentMode = data.score;
+            score = data.score;
         }
         else
         {
-            highscoreInCurrentMode = 0;
+            score = 0;
         }
 
-        return highscoreInCurrentMode;
+        return score;
     }
 
     public enum PlayerCountEnum

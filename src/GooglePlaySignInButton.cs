@@ -29,9 +29,9 @@ public class GooglePlaySignInButton : MonoBehaviour
             return;
         }
 
+        myButton = GetComponent<Button>();
         if (myButton)
         {
-            myButton = GetComponent<Button>();
             myButton.image.enabled = false;
             myButton.interactable = false;
         }

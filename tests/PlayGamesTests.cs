@@ -1,5 +1,6 @@
 using GooglePlayGames;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class PlayGamesTests
@@ -10,6 +11,7 @@ public class PlayGamesTests
         Game.Fresh();
         Assert.Equal("Connected", Game.Text("SignInInfoText"));
         Assert.Equal(1, PlayerPrefs.GetInt("HighscoreReportedAfterUpdate"));
+        Assert.False(Game.Get<Button>("SignInButton").interactable);
         Assert.Empty(PlayGamesPlatform.Instance.scores);
 
         GameModeManager.instance.playerCountEnum = GameModeManager.PlayerCountEnum.TwoPlayer;
@@ -20,8 +22,10 @@ public class PlayGamesTests
         Assert.Empty(PlayGamesPlatform.Instance.scores);
 
         PlayerPrefs.SetInt("HighscoreReportedAfterUpdate", 0);
+        PlayerPrefs.SetInt("PlayerCount", 1);
         Game.Start();
         Assert.Equal(12, PlayGamesPlatform.Instance.scores[GPGSIds.leaderboard_2player_score]);
+        Assert.Equal(12, GameModeManager.instance.highscoreInCurrentMode);
         Assert.Single(PlayGamesPlatform.Instance.scores);
 
         Game.Get<LeaderboardsGeneralButton>("LeaderboardsButton").ShowAllLeaderboards();
@@ -57,6 +61,7 @@ public class PlayGamesTests
         Game.Start();
         Assert.False(Social.localUser.authenticated);
         Assert.Equal("", Game.Text("SignInInfoText"));
+        Assert.Equal(Color.red, Game.Get<Button>("SignInButton").image.color);
         Game.Get<LeaderboardsGeneralButton>("LeaderboardsButton").ShowAllLeaderboards();
         Assert.True(Social.localUser.authenticated);
         Assert.DoesNotContain("Play Games leaderboards", Game.Output);
