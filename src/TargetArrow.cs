@@ -59,14 +59,14 @@ public class TargetArrow : MonoBehaviour
             float distToMin = Mathf.Abs(tempValue - minAngle);
             float distToMax = Mathf.Abs(tempValue - maxAngle);
 
-            // A distance over 270 is measured the other way round the circle. For example, 350
+            // A distance over 180 is measured the other way round the circle. For example, 350
             // against a min of 0 gives 350, which becomes 10.
-            if (distToMin > 270)
+            if (distToMin > 180)
             {
                 distToMin = Mathf.Abs(distToMin - 360f);
             }
 
-            if (distToMax > 270)
+            if (distToMax > 180)
             {
                 distToMax = Mathf.Abs(distToMax - 360f);
             }

@@ -179,6 +179,8 @@ public class RoundTests
         Assert.Equal(at160, cannon.shootingDirection);
         arrow.UpdateAngleWithInputAngle(190f);
         Assert.Equal(at20, cannon.shootingDirection);
+        arrow.UpdateAngleWithInputAngle(100f);
+        Assert.Equal(at20, cannon.shootingDirection);
 
         arrow.UpdateAngle(0f);
         Assert.Equal(at160, cannon.shootingDirection);
