@@ -210,7 +210,9 @@ public class BallScript : MonoBehaviour
             Debug.Log("bonus " + bonusBallCount);
             // The int cast drops any fraction of the bonus.
             BallCountManager.instance.IncreaseBallCount(BallCountManager.instance.bonusBallsOnMaxMerge + (int)bonusBallCount);
-            FindObjectOfType<ScoreText>().IncreaseScore(5 + (int)bonusBallCount);
+            ScoreText tmpScoreText = FindObjectOfType<ScoreText>();
+            if(tmpScoreText)
+            {   tmpScoreText.IncreaseScore(5 + (int)bonusBallCount);   }
         }
 
 
@@ -250,6 +252,8 @@ public class BallScript : MonoBehaviour
     /// <param name="newMergeAmount"></param>
     public void AdjustSizeImmediately(float newMergeAmount)
     {
+        // A grow animation still running would overwrite this size.
+        StopAllCoroutines();
         // Scale runs from minSize at 0 to maxSize at maxMergeAmount. Vector3.Lerp clamps t, so
         // amounts above the max stay at maxSize. With sizes 0.5 to 2.5, an amount of 2 out of 5
         // gives 1.3. Mass equals the merge amount.
@@ -274,6 +278,8 @@ public class BallScript : MonoBehaviour
     /// <param name="newMergeAmount"></param>
     public void AdjustSize(float oldMergeAmount, float newMergeAmount, float speed)
     {
+        // Ends an earlier grow animation, so only the newest one sets the scale.
+        StopAllCoroutines();
         StartCoroutine(GoToNewMergeSize(oldMergeAmount, newMergeAmount, speed));
     }
 
@@ -282,8 +288,7 @@ public class BallScript : MonoBehaviour
         Vector3 minScale = new Vector3(minSize, minSize, minSize);
         Vector3 maxScale = new Vector3(maxSize, maxSize, maxSize);
 
-        // Advances 0.1 × speed per frame. Nothing happens when the old amount is not below the new
-        // one.
+        // Advances 0.1 × speed per frame, and ends at the new amount's scale.
         while (oldMergeMount < newMergeAmount)
         {
             float t = oldMergeMount / maxMergeAmount;
@@ -302,6 +307,8 @@ public class BallScript : MonoBehaviour
             // Mass uses the final merge amount, not the animated one.
             myBody.mass = mergeAmount;
         }
+        transform.localScale = Vector3.Lerp(minScale, maxScale, newMergeAmount / maxMergeAmount);
+        transform.position = new Vector3(transform.position.x, transform.localScale.y / 2, transform.position.z);
         
     }
 

@@ -122,6 +122,14 @@ public class RoundTests
         Assert.Equal("6", Game.Text("ScoreText"));
         Assert.Equal("+4 balls", GameObject.Find("PlusBallsText(Clone)").GetComponentInChildren<TextMeshPro>().text);
         Assert.Equal("bubble_explode", Game.Get<AudioSource>("MergeParticles(Clone)").lastPlayed.name);
+
+        Object.Destroy(GameObject.Find("ScoreText"));
+        BallScript c = Ball(Red, 3, 3, 4), d = Ball(Red, 4, 4);
+        Engine.Step(1f / 60f);
+        Engine.Contact(c.gameObject, d.gameObject);
+        Engine.Run(3.2f);
+        Assert.False(d);
+        Assert.Equal(supply + 7, BallCountManager.instance.ballsLeft);
     }
 
     [Fact]

@@ -125,6 +125,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
+        public void StopAllCoroutines() => Engine.StopRoutines(this);
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
     }
 
