@@ -59,8 +59,9 @@ public class AdmobAdManager : MonoBehaviour
         if (PlayerPrefs.GetInt("Ads", 1) == 1)
         {
             Debug.Log("showBanner...");
-            // A new banner is built on every call, so the requested position applies. HideBanner
-            // destroys it again.
+            // A new banner is built on every call, so the requested position applies; the one
+            // before it is destroyed first. HideBanner destroys it again.
+            bannerView.Destroy();
             bannerView = new BannerView(bannerID, AdSize.Banner, bannerPosition);
             AdRequest request = new AdRequest.Builder()
             .TagForChildDirectedTreatment(true)

@@ -20,6 +20,8 @@ public class FPSCounter : MonoBehaviour
         }
         else
         {
+            // Destroy waits for the frame's end; this copy has no text mesh to update until then.
+            enabled = false;
             Destroy(gameObject);
         }
     }

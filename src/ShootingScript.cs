@@ -72,7 +72,7 @@ public class ShootingScript : MonoBehaviour
 
         float t = 0f;
         // t grows at twice deltaTime, so the move takes about half a second; the sine adds a
-        // vertical hop that doesn't quite return to zero at t = 1.
+        // vertical hop, and the ball is set down on its slot at the end.
         while (t < 1f)
         {
             t += Time.deltaTime * 2f;
@@ -83,6 +83,7 @@ public class ShootingScript : MonoBehaviour
             ball.transform.position = pos;
             yield return new WaitForEndOfFrame();
         }
+        ball.transform.position = newPos;
 
         // The rigidbody stays kinematic; only the collider is turned back on.
         ball.GetComponent<Collider>().enabled = true;

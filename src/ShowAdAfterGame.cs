@@ -38,7 +38,7 @@ public class ShowAdAfterGame : MonoBehaviour
                 // Ends the grace period when the day differs by more than 3. It also ends across a
                 // month boundary when the start day was 28 or later and today is past the 2nd.
                 // Example: start day 30 and today 3 ends it.
-                if ((Math.Abs(dateValue - newDateValue) > 3) || (dateValue >= 28 && newDateValue > 2))
+                if ((Math.Abs(dateValue - newDateValue) > 3) || (dateValue >= 28 && newDateValue > 2 && newDateValue < dateValue))
                 {
                     // Keeps the normal requiredScore of 14.
                     return;
