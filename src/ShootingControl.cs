@@ -24,15 +24,13 @@ public class ShootingControl : MonoBehaviour, IDragHandler, IPointerDownHandler
 
     public virtual void OnDrag(PointerEventData ped)
     {
-        Camera cam = Camera.main;
-
         Vector2 dragPosition = ped.position;
         Vector2 shootingInputDirection = dragPosition - downPosition;
 
         float angleRad = Mathf.Atan2(shootingInputDirection.y, shootingInputDirection.x);
         // Radians to degrees; Atan2 gives -180..180, which is wrapped below into 0..360, so
         // pointing straight down gives 270.
-        float angleDeg = angleRad * 57.29578f;
+        float angleDeg = angleRad * Mathf.Rad2Deg;
 
         if (angleDeg < 0)
         {

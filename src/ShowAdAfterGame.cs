@@ -29,7 +29,7 @@ public class ShowAdAfterGame : MonoBehaviour
 
             DontDestroyOnLoad(gameObject);
 
-            DateTime date = System.DateTime.Now;
+            DateTime date = DateTime.Now;
             // Stores only the day of the month, not the full date.
             int newDateValue = date.Day;
             if (PlayerPrefs.HasKey("AdStartingDay"))
