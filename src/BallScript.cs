@@ -202,7 +202,7 @@ public class BallScript : MonoBehaviour
         // absorbed during the pulse give 2.
         float bonusBallCount = mergeAmount - maxMergeAmount;
 
-        if(myBallType != BallScript.BallType.Black)
+        if(myBallType != BallType.Black)
         {
             GameObject plusBallsText = Instantiate(plusBallsTextPrefab, transform.position, Quaternion.identity);
             float fullBonusBalls = BallCountManager.instance.bonusBallsOnMaxMerge + bonusBallCount;
@@ -283,25 +283,25 @@ public class BallScript : MonoBehaviour
         StartCoroutine(GoToNewMergeSize(oldMergeAmount, newMergeAmount, speed));
     }
 
-    IEnumerator GoToNewMergeSize(float oldMergeMount, float newMergeAmount, float speed)
+    IEnumerator GoToNewMergeSize(float oldMergeAmount, float newMergeAmount, float speed)
     {
         Vector3 minScale = new Vector3(minSize, minSize, minSize);
         Vector3 maxScale = new Vector3(maxSize, maxSize, maxSize);
 
         // Advances 0.1 × speed per frame, and ends at the new amount's scale.
-        while (oldMergeMount < newMergeAmount)
+        while (oldMergeAmount < newMergeAmount)
         {
-            float t = oldMergeMount / maxMergeAmount;
+            float t = oldMergeAmount / maxMergeAmount;
 
             transform.localScale = Vector3.Lerp(minScale, maxScale, t);
             transform.position = new Vector3(transform.position.x, transform.localScale.y / 2, transform.position.z);
 
-            oldMergeMount += .1f * speed;
+            oldMergeAmount += .1f * speed;
             yield return new WaitForEndOfFrame();
 
-            if (oldMergeMount > newMergeAmount)
+            if (oldMergeAmount > newMergeAmount)
             {
-                oldMergeMount = newMergeAmount;
+                oldMergeAmount = newMergeAmount;
             }
 
             // Mass uses the final merge amount, not the animated one.

@@ -95,10 +95,8 @@ public class TargetArrow : MonoBehaviour
 
 	public void UpdateAngle(float tValue)
 	{
-		float localT = tValue;
-
 		// t runs backwards: 0 gives maxAngle and 1 gives minAngle.
-		float newAngle = Mathf.Lerp(maxAngle, minAngle, localT);
+		float newAngle = Mathf.Lerp(maxAngle, minAngle, tValue);
 
         Quaternion newRot = targetArrow.transform.rotation;
         newRot.eulerAngles = new Vector3(90f, 0f, newAngle);
